@@ -123,7 +123,7 @@ namespace Eltanix {
 		/// <summary>
 		/// gameModeToStart 0 means keep the current game mode's type, when there is one.
 		/// </summary>
-		public void ReloadScene(int gameModeToStart = (int)Ben10GameModeType.Tap, int sectionToOpen = (int)SectionEnum.CITY, int popUpToOpen = (int)PopUpEnum.None, string levelToInit = null) {
+		public void ReloadScene(int gameModeToStart = (int)Ben10GameModeType.Tap, int sectionToOpen = (int)SectionEnum.CITY, int popUpToOpen = (int)Ben10PopUpType.None, string levelToInit = null) {
 			if (CurrentScene < 0) {
 				CurrentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
 			}
@@ -133,7 +133,7 @@ namespace Eltanix {
 			SwitchScene(CurrentScene, true, gameModeToStart, sectionToOpen, popUpToOpen, levelToInit);
 		}
 
-		public void SwitchScene(int nextScene, bool forceLoad = false, int gameModeToStart = (int)Ben10GameModeType.Tap, int sectionToOpen = (int)SectionEnum.CITY, int popUpToOpen = (int)PopUpEnum.None, string levelToInit = null) {
+		public void SwitchScene(int nextScene, bool forceLoad = false, int gameModeToStart = (int)Ben10GameModeType.Tap, int sectionToOpen = (int)SectionEnum.CITY, int popUpToOpen = (int)Ben10PopUpType.None, string levelToInit = null) {
 			// A request for the current scene is ignored unless forceLoad is set; every accepted
 			// call starts another UpdateCoroutine.
 			if (CurrentScene != nextScene || forceLoad) {

@@ -6,8 +6,8 @@ namespace Eltanix {
         public Renderer ShadowRenderer;
         public Vector3 Offset = new Vector3(1.5f,0.05f,1.5f);
         /// <summary>
-        /// float.MinValue means no ground has been found yet. TargetY never decreases, so once a
-        /// higher block top has been seen the shadow stays at that height.
+        /// float.MinValue means no ground has been found yet in the current raycast pass; each pass
+        /// starts over from it.
         /// </summary>
         protected float TargetY = float.MinValue;
         public bool IsShowed { get; protected set; }
@@ -29,6 +29,7 @@ namespace Eltanix {
                 // from the top, by default or on its top side.
                 RaycastHit[] hits = Physics.RaycastAll(transform.position, Vector3.down, 20f);
                 if(hits != null) {
+                    TargetY = float.MinValue;
                     for (int i = 0, count = hits.Length; i < count; i++) {
                         RaycastHit hit = hits[i];
                         if(hit.collider != null) {

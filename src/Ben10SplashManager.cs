@@ -35,13 +35,13 @@ namespace Eltanix {
         }
 
         /// <summary>
-        /// A player with saved data for the first level goes straight to the Game scene in Init
+        /// A player with saved data for the first level goes straight to the Gameplay scene in Init
         /// mode. Anyone else first sees the opening story, which then leads into Gameplay on the
         /// first level.
         /// </summary>
         private static void ContinueLoading() {
             if (Ben10GameManager.Instance.Ben10PlayerManager != null && Ben10GameManager.Instance.Ben10PlayerManager.GetLevelPlayerData(FIRST_LEVEL_ID) != null) {
-                Ben10GameManager.Instance.LoadingManager.SwitchScene((int)SceneEnum.Game, false, (int)Ben10GameModeType.Init);
+                Ben10GameManager.Instance.LoadingManager.SwitchScene((int)SceneEnum.Gameplay, false, (int)Ben10GameModeType.Init);
             } else {
                 Ben10StoryGameMode.ShowStoryScene(FIRST_STORY_ID, Ben10GameModeType.Gameplay, FIRST_LEVEL_ID);
             }
@@ -53,7 +53,7 @@ namespace Eltanix {
                 Resources.UnloadUnusedAssets();
 
                 if (PlayerPrefs.GetInt(TOU_ACCEPTED, 0) == 0) {
-                    Ben10GameManager.Instance.PopUpManager.Show((int)PopUpEnum.TermsOfUse, false);
+                    Ben10GameManager.Instance.PopUpManager.Show((int)Ben10PopUpType.TermsOfUsePopUp, false);
                 } else {
                    ContinueLoading();
                 }

@@ -40,9 +40,9 @@ namespace Eltanix {
 
 		/// <summary>
 		/// While this is true, Init, OnEnable and OnDisable return at once, so no events are bound
-		/// and the lists are never built.
+		/// and the lists are never built; it is false so the challenge runs.
 		/// </summary>
-		protected bool Disable = true;
+		protected bool Disable = false;
 
 		/// <summary>
 		/// forceInit rebuilds both lists and reloads them from PlayerPrefs.

@@ -1,0 +1,7 @@
+using GeneraRunnerEngine;
+
+namespace Eltanix {
+	public class Ben10Collectible : Collectible {
+
+	}
+}
