@@ -28,7 +28,6 @@ namespace UnityEngine {
 					Destroy(child.gameObject);
 				}
 				foreach (MonoBehaviour behaviour in go.Behaviours()) {
-					behaviour.Disable();
 					behaviour.Destroyed();
 				}
 				go.transform.parent = null;
@@ -37,7 +36,6 @@ namespace UnityEngine {
 			else if (obj is Component) {
 				Component component = (Component)obj;
 				if (component is MonoBehaviour) {
-					((MonoBehaviour)component).Disable();
 					((MonoBehaviour)component).Destroyed();
 				}
 				component.gameObject.Components.Remove(component);
@@ -235,6 +233,7 @@ namespace UnityEngine {
 		}
 
 		internal void Destroyed() {
+			Disable();
 			if (awoken) {
 				Call("OnDestroy");
 			}
