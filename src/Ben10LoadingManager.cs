@@ -36,6 +36,7 @@ namespace Eltanix {
 
 		private delegate void UpdateDelegate();
 		private UpdateDelegate[] UpdateDelegates;
+		private IEnumerator UpdateRoutine;
 
 		private UILoadingScreenController CurrentLoadingScreen;
 		private UILoadingScreenController CacheLoadingScreen;
@@ -135,7 +136,7 @@ namespace Eltanix {
 
 		public void SwitchScene(int nextScene, bool forceLoad = false, int gameModeToStart = (int)Ben10GameModeType.Tap, int sectionToOpen = (int)SectionEnum.CITY, int popUpToOpen = (int)Ben10PopUpType.None, string levelToInit = null) {
 			// A request for the current scene is ignored unless forceLoad is set; every accepted
-			// call starts another UpdateCoroutine.
+			// call stops the running UpdateCoroutine and starts a new one.
 			if (CurrentScene != nextScene || forceLoad) {
 				SceneState = SceneStateEnum.Reset;
 
@@ -144,7 +145,11 @@ namespace Eltanix {
 				this.GameModeInitialData = new GameModeInitialData(sectionToOpen, popUpToOpen, levelToInit);
 
 				isEnabled = true;
-				StartCoroutine(UpdateCoroutine());
+				if (UpdateRoutine != null) {
+					StopCoroutine(UpdateRoutine);
+				}
+				UpdateRoutine = UpdateCoroutine();
+				StartCoroutine(UpdateRoutine);
 
 				NextScene = nextScene;
 				PreviousScene = CurrentScene;
@@ -210,11 +215,12 @@ namespace Eltanix {
 			}
 			else if (ResourceUnloadTask.isDone){
 				ResourceUnloadTask = null;
-				// Tap goes straight to Postload. Game calls TapToRun. Any other mode is requested
-				// once through ChangeGameMode, and the state stays in Unload until
+				// Tap goes straight to Postload. Game is requested once through TapToRun, any other
+				// mode once through ChangeGameMode, and the state stays in Unload until
 				// HandleOnGameModeStarted sees that mode start.
 				if (GameModeToStart != (int)Ben10GameModeType.Tap){
-					if (GameModeToStart == (int)Ben10GameModeType.Game) {
+					if (GameModeToStart == (int)Ben10GameModeType.Game && !WaitingToGameMode) {
+						WaitingToGameMode = true;
 						Ben10GameManager.Instance.TapToRun(this.GameModeInitialData);
 					} else if (!WaitingToGameMode) {
 						WaitingToGameMode = true;
@@ -265,7 +271,7 @@ namespace Eltanix {
 			}
 			isEnabled = false;
 
-			StopCoroutine(UpdateCoroutine());
+			StopCoroutine(UpdateRoutine);
 		}
 
 

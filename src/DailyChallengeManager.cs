@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using GeneraRunnerEngine;
 
 namespace Eltanix {
@@ -16,8 +17,8 @@ namespace Eltanix {
 		protected const string PREF_COLLECTED_ITEMS = "dc_items";
 		protected const string PREF_COLLECTED_PRIZES = "dc_prizes";
 		/// <summary>
-		/// The '/' and ':' in this format are culture separators, and saving and parsing both use
-		/// the current culture.
+		/// Saving and parsing both use the invariant culture, so the '/' and ':' separators stay the
+		/// same whatever the device's culture.
 		/// </summary>
 		protected const string LAST_REWARD_TIME_FORMAT = "MM/dd/yyyy HH:mm:ss";
 
@@ -87,13 +88,14 @@ namespace Eltanix {
 
         /// <summary>
         /// SPECIALPRIZE store ids are appended in store order, and that order is the order prizes
-        /// are given.
+        /// are given. With the prizes known, a full set saved during the cooldown earns one now.
         /// </summary>
         private void Ben10StoreManager_OnStoreLoadFinished(bool obj) {
             List<StoreItemData> prizes = Ben10GameManager.Instance.Ben10StoreManager.GetItemsByType((int)CommerceEnum.SPECIALPRIZE);
             foreach (var prize in prizes) {
                 Prizes.Add(prize.Id);
             }
+            Reward();
         }
 
         void GameMode_OnGameModeStarted(GameMode startedGameMode) {
@@ -141,7 +143,7 @@ namespace Eltanix {
 			// throw FormatException.
 			string lastTime = PlayerPrefs.GetString(PREF_LAST_REWARD, null);
 			if (!String.IsNullOrEmpty(lastTime)) {
-				lastRewardTime = DateTime.ParseExact(lastTime, LAST_REWARD_TIME_FORMAT, null);
+				lastRewardTime = DateTime.ParseExact(lastTime, LAST_REWARD_TIME_FORMAT, CultureInfo.InvariantCulture);
 			}
 
 			return lastRewardTime;
@@ -295,7 +297,7 @@ namespace Eltanix {
 		}
 
 		protected virtual void SaveReward() {
-			string lastTime = DateTime.Now.ToString(LAST_REWARD_TIME_FORMAT);
+			string lastTime = DateTime.Now.ToString(LAST_REWARD_TIME_FORMAT, CultureInfo.InvariantCulture);
 			PlayerPrefs.SetString(PREF_LAST_REWARD, lastTime);
 
 			// Entries are joined with commas, and empty entries after the first one are skipped.

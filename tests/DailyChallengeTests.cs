@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using GeneraRunnerEngine;
 using Xunit;
@@ -123,6 +124,21 @@ namespace Eltanix.Tests {
 			Assert.Empty(Manager.CollectedItems);
 			Assert.Equal("", PlayerPrefs.GetString("dc_items"));
 			Assert.Equal(new List<string> { PRIZE }, Manager.CollectedPrizes);
+		}
+
+		[Fact]
+		public void FullSetCollectedDuringCooldownEarnsThePrizeAtLaunchAfterIt() {
+			Boot();
+			CollectFive();
+			CollectFive();
+			PlayerPrefs.DeleteKey("store_owned_" + PRIZE);
+			PlayerPrefs.SetString("dc_last", System.DateTime.Now.AddDays(-1).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+
+			StandInEngine.Reset();
+			Boot();
+
+			Assert.Equal(1, PlayerPrefs.GetInt("store_owned_" + PRIZE));
+			Assert.Empty(Manager.CollectedItems);
 		}
 
 		[Fact]

@@ -66,7 +66,7 @@ namespace Eltanix.Tests {
 		}
 
 		[Fact]
-		public void OtherModeIsRequestedOnceAndLoadingWaitsForItToStart() {
+		public void AwaitedModeIsRequestedOnceAndLoadingWaitsForItToStart() {
 			SlowGameManager game = new GameObject("Ben10GameManager").AddComponent<SlowGameManager>();
 			new GameObject("Ben10SplashManager").AddComponent<Ben10SplashManager>();
 			game.HoldModes = true;
@@ -85,6 +85,12 @@ namespace Eltanix.Tests {
 
 			Assert.Equal(1, loads);
 			Assert.Equal((int)SceneEnum.Splash, game.LoadingManager.GetCurrentScene());
+
+			// Game goes through TapToRun, also once while its start is awaited.
+			game.HoldModes = true;
+			game.LoadingManager.SwitchScene((int)SceneEnum.Gameplay, false, (int)Ben10GameModeType.Game);
+			StandInEngine.RunFrames(200);
+			Assert.Equal(new List<int> { (int)Ben10GameModeType.Splash, (int)Ben10GameModeType.Splash, (int)Ben10GameModeType.Game }, game.Requested);
 		}
 
 		[Fact]
