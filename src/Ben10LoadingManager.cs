@@ -57,8 +57,8 @@ namespace Eltanix {
 
 			DontDestroyOnLoad(gameObject);
 
-			// Indexed by (int)SceneState, so every state value used here must be below 7.
-			UpdateDelegates = new UpdateDelegate[7];
+			// Indexed by (int)SceneState, so every state value used here must be below Count.
+			UpdateDelegates = new UpdateDelegate[(int)SceneStateEnum.Count];
 
 			UpdateDelegates[(int)SceneStateEnum.Reset] = UpdateSceneReset;
 			UpdateDelegates[(int)SceneStateEnum.Preload] = UpdateScenePreload;
@@ -280,7 +280,7 @@ namespace Eltanix {
 			// Resources.Load returns null when no prefab is at this path, and the GetComponent
 			// call then throws.
 			GameObject pref = (GameObject)Resources.Load(LOADING_PREFAB_RESOURCES_PATH);
-			UILoadingScreenController loading = (Instantiate(pref.GetComponent<UILoadingScreenController>()) as UILoadingScreenController);
+			UILoadingScreenController loading = Instantiate(pref.GetComponent<UILoadingScreenController>());
 			loading.gameObject.SetActive(false);
 			CacheLoadingScreen = loading;
 	
