@@ -36,7 +36,7 @@ namespace Eltanix {
 
             // The starting angle comes from the z position, for example z = 725 gives 725 % 360 =
             // 5 degrees, so cards along the track are not in step.
-            transform.Rotate(Vector3.up * (transform.position.z * 1f % 360));
+            transform.Rotate(Vector3.up * (transform.position.z % 360));
         }
 
         protected virtual void Update() {
@@ -56,7 +56,7 @@ namespace Eltanix {
         /// Type.
         /// </summary>
         public override void Collect() {
-            Singleton<DailyChallengeManager>.Instance.ItemCollected(this);
+            DailyChallengeManager.Instance.ItemCollected(this);
             base.Collect();
             Destroy(this.gameObject);
         }
