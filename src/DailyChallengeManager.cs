@@ -167,9 +167,9 @@ namespace Eltanix {
 		protected virtual List<string> LoadCollectedPrizes() {
 			List<string> collectedPrizes = new List<string>();
 			
-			string strItems = PlayerPrefs.GetString(PREF_COLLECTED_PRIZES, null);
-			if (!string.IsNullOrEmpty(strItems)) {
-				string[] prizes = strItems.Split(new char[] {','});
+			string strPrizes = PlayerPrefs.GetString(PREF_COLLECTED_PRIZES, null);
+			if (!string.IsNullOrEmpty(strPrizes)) {
+				string[] prizes = strPrizes.Split(new char[] {','});
 				if (prizes != null && prizes.Length > 0) {
 					collectedPrizes.AddRange(prizes);
 				}
@@ -251,8 +251,7 @@ namespace Eltanix {
         }
 
         protected void CheckForPrize() {
-            int count = CollectedItems.Count;
-            if (count >= MinCollectedToReward) {
+            if (CollectedItems.Count >= MinCollectedToReward) {
                 Reward();
             }
         }
@@ -357,20 +356,20 @@ namespace Eltanix {
 		protected virtual string GetNextPrizeId() {
 			string prizeId = null;
 			
-			int remainingPrizes = 0;
+			int prizeIndex = 0;
 			if (CollectedPrizes != null && CollectedPrizes.Count > 0) {
-				remainingPrizes = CollectedPrizes.Count;
+				prizeIndex = CollectedPrizes.Count;
 			}
 			
-			if (remainingPrizes >= 0) {
+			if (prizeIndex >= 0) {
 				if (Prizes != null && Prizes.Count > 0) {
-					if (Prizes.Count <= remainingPrizes) {
+					if (Prizes.Count <= prizeIndex) {
 						// If all the prizes was rewarded already clean the prizes
 						ClearCollectedPrizes();
 						CollectedPrizes = new List<string>();
-						remainingPrizes = 0;
+						prizeIndex = 0;
 					}
-					prizeId = Prizes[remainingPrizes];
+					prizeId = Prizes[prizeIndex];
 
 				}
 			}
